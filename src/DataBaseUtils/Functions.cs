@@ -11,8 +11,8 @@ namespace DataBaseUtils
 		public static string GetAppPath()
 		{
 			string AppPath;
-			// Directory of the executing assembly's CodeBase; the data files are looked up there.
-			AppPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+			// Folder of the executing assembly; CodeBase is a file: URI, so its local path is taken.
+			AppPath = System.IO.Path.GetDirectoryName(new System.Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
 			return AppPath;
 		}
 	}
