@@ -80,7 +80,7 @@ namespace CustomersCare
             // 
             this.buttonSearch.Enabled = false;
             this.buttonSearch.Location = new System.Drawing.Point(180, 28);
-            this.buttonSearch.Size = new System.Drawing.Size(52, 22);
+            this.buttonSearch.Size = new System.Drawing.Size(52, 24);
             this.buttonSearch.Text = "Search";
             this.buttonSearch.Click += new System.EventHandler(this.buttonSearch_Click);
             // 
@@ -134,14 +134,14 @@ namespace CustomersCare
             // 
             this.buttonOK.Enabled = false;
             this.buttonOK.Location = new System.Drawing.Point(112, 64);
-            this.buttonOK.Size = new System.Drawing.Size(56, 20);
+            this.buttonOK.Size = new System.Drawing.Size(56, 24);
             this.buttonOK.Text = "OK";
             this.buttonOK.Click += new System.EventHandler(this.buttonOK_Click);
             // 
             // buttonCancel
             // 
             this.buttonCancel.Location = new System.Drawing.Point(176, 64);
-            this.buttonCancel.Size = new System.Drawing.Size(56, 20);
+            this.buttonCancel.Size = new System.Drawing.Size(56, 24);
             this.buttonCancel.Text = "Cancel";
             this.buttonCancel.Click += new System.EventHandler(this.buttonCancel_Click);
             // 
@@ -154,7 +154,7 @@ namespace CustomersCare
             // buttonShowAll
             // 
             this.buttonShowAll.Location = new System.Drawing.Point(12, 64);
-            this.buttonShowAll.Size = new System.Drawing.Size(32, 20);
+            this.buttonShowAll.Size = new System.Drawing.Size(32, 24);
             this.buttonShowAll.Text = "All";
             this.buttonShowAll.Click += new System.EventHandler(this.buttonShowAll_Click);
             // 

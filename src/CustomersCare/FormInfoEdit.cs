@@ -225,7 +225,7 @@ namespace CustomersCare
             // buttonCancel
             // 
             this.buttonCancel.Location = new System.Drawing.Point(160, 232);
-            this.buttonCancel.Size = new System.Drawing.Size(56, 20);
+            this.buttonCancel.Size = new System.Drawing.Size(56, 24);
             this.buttonCancel.Text = "Cancel";
             this.buttonCancel.Click += new System.EventHandler(this.buttonCancel_Click);
             // 
@@ -233,7 +233,7 @@ namespace CustomersCare
             // 
             this.buttonOK.Enabled = false;
             this.buttonOK.Location = new System.Drawing.Point(16, 236);
-            this.buttonOK.Size = new System.Drawing.Size(56, 20);
+            this.buttonOK.Size = new System.Drawing.Size(56, 24);
             this.buttonOK.Text = "OK";
             this.buttonOK.Click += new System.EventHandler(this.buttonOK_Click);
             // 

@@ -333,6 +333,7 @@ namespace CustomersCare
 			this.toolBarMain.Buttons.Add(this.toolBarButtonOrders);
 			this.toolBarMain.Buttons.Add(this.toolBarButtonS2);
 			this.toolBarMain.Buttons.Add(this.toolBarButtonProducts);
+			this.toolBarMain.Dock = System.Windows.Forms.DockStyle.Bottom;
 			this.toolBarMain.ImageList = this.imageList1;
 			this.toolBarMain.ButtonClick += new System.Windows.Forms.ToolBarButtonClickEventHandler(this.toolBarMain_ButtonClick);
 			// 
@@ -370,6 +371,7 @@ namespace CustomersCare
 			// 
 			// FormMain
 			// 
+			this.ClientSize = new System.Drawing.Size(240, 300);
 			this.Controls.Add(this.tabControlCustomerInfo);
 			this.Controls.Add(this.toolBarMain);
 			this.Menu = this.mainMenu1;

@@ -332,14 +332,14 @@ namespace CustomersCare
 			// buttonCancel
 			// 
 			this.buttonCancel.Location = new System.Drawing.Point(168, 113);
-			this.buttonCancel.Size = new System.Drawing.Size(56, 20);
+			this.buttonCancel.Size = new System.Drawing.Size(56, 24);
 			this.buttonCancel.Text = "Cancel";
 			// 
 			// buttonAccept
 			// 
 			this.buttonAccept.Enabled = false;
 			this.buttonAccept.Location = new System.Drawing.Point(8, 113);
-			this.buttonAccept.Size = new System.Drawing.Size(56, 20);
+			this.buttonAccept.Size = new System.Drawing.Size(56, 24);
 			this.buttonAccept.Text = "Accept";
 			this.buttonAccept.Click += new System.EventHandler(this.buttonAccept_Click);
 			// 

@@ -119,7 +119,7 @@ namespace CustomersCare
 			// buttonCancel
 			// 
 			this.buttonCancel.Location = new System.Drawing.Point(172, 80);
-			this.buttonCancel.Size = new System.Drawing.Size(56, 20);
+			this.buttonCancel.Size = new System.Drawing.Size(56, 24);
 			this.buttonCancel.Text = "Cancel";
 			this.buttonCancel.Click += new System.EventHandler(this.buttonCancel_Click);
 			// 
@@ -127,7 +127,7 @@ namespace CustomersCare
 			// 
 			this.buttonOK.Enabled = false;
 			this.buttonOK.Location = new System.Drawing.Point(12, 80);
-			this.buttonOK.Size = new System.Drawing.Size(56, 20);
+			this.buttonOK.Size = new System.Drawing.Size(56, 24);
 			this.buttonOK.Text = "OK";
 			this.buttonOK.Click += new System.EventHandler(this.buttonOK_Click);
 			// 
@@ -186,6 +186,7 @@ namespace CustomersCare
 			// toolBarProducts
 			// 
 			this.toolBarProducts.Buttons.Add(this.toolBarButtonDelete);
+			this.toolBarProducts.Dock = System.Windows.Forms.DockStyle.Bottom;
 			this.toolBarProducts.ImageList = this.imageListProducts;
 			this.toolBarProducts.ButtonClick += new System.Windows.Forms.ToolBarButtonClickEventHandler(this.toolBarProducts_ButtonClick);
 			// 
@@ -196,6 +197,7 @@ namespace CustomersCare
 			// 
 			// FormProducts
 			// 
+			this.ClientSize = new System.Drawing.Size(240, 300);
 			this.Controls.Add(this.listBoxHiddenPID);
 			this.Controls.Add(this.listViewProducts);
 			this.Controls.Add(this.labelHiddenProductID);
