@@ -528,6 +528,13 @@ namespace CustomersCare
 				newRow["OrderDate"] = m_OrderDate.Value.ToString();
 				newRow["RequiredDate"] = m_RequiredDate.Value.ToString();
 				newRow["Shipped"] = "0";
+				if (!IsNewOrder)
+				{
+					// An edited order replaces its row with the new dates and keeps its shipped state.
+					string Expr = string.Format("OrderID = '{0}'" , oid);
+					newRow["Shipped"] = dataOrder.Tables["Orders"].Select(Expr)[0]["Shipped"];
+					DeleteByID(Expr, "Orders", dataOrder);
+				}
 				dataOrder.Tables["Orders"].Rows.Add(newRow);
 				
 				dataOrder.AcceptChanges();
@@ -627,11 +634,13 @@ namespace CustomersCare
 					string new_OrdID = string.Format("{0}{1}-{2}{3}{4}" , 
 						d.Year, d.Month, d.Day, d.Minute , order_items );
 					ms_OrderID = new_OrdID;
-					WriteOrders( new_OrdID );
 				}
+				WriteOrders( ms_OrderID );
 				WriteOrderDetails( ms_OrderID );
 				// This exposes the saved order date to the caller after the form closes.
 				ms_OrderDate = m_OrderDate.Value;
+				// Closed by its close box, the form returns OK once the order is saved.
+				this.DialogResult = DialogResult.OK;
 				Cursor.Current = Cursors.Default;
 			}
 		}
