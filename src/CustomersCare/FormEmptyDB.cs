@@ -1,6 +1,8 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using System.Data;
+using DataBaseUtils;
 
 namespace CustomersCare
 {
@@ -69,9 +71,11 @@ namespace CustomersCare
 			// 
 			// buttonEmpty
 			// 
+			this.buttonEmpty.Enabled = false;
 			this.buttonEmpty.Location = new System.Drawing.Point(44, 140);
 			this.buttonEmpty.Size = new System.Drawing.Size(80, 24);
 			this.buttonEmpty.Text = "Empty";
+			this.buttonEmpty.Click += new System.EventHandler(this.buttonEmpty_Click);
 			// 
 			// FormEmptyDB
 			// 
@@ -125,6 +129,42 @@ namespace CustomersCare
 				this.buttonEmpty.Enabled=true;
 			else
 				this.buttonEmpty.Enabled=false;
+		}
+
+		/// <summary>
+		/// Removes every row of the ticked data, saves its file and closes; Orders empties OrderDetails
+		/// too.
+		/// </summary>
+		private void buttonEmpty_Click(object sender, System.EventArgs e)
+		{
+			Cursor.Current = Cursors.WaitCursor;
+			if (checkBoxCustomers.Checked)
+				EmptyData(Const.CustomersFileName);
+			if (checkBoxProducts.Checked)
+				EmptyData(Const.ProductsFileName);
+			if (checkBoxOrders.Checked)
+			{
+				EmptyData(Const.OrdersFileName);
+				EmptyData(Const.OrderDetailsFileName);
+			}
+			Cursor.Current = Cursors.Default;
+			this.DialogResult = DialogResult.OK;
+			this.Close();
+		}
+
+		private void EmptyData(string name)
+		{
+			string appPath = Functions.GetAppPath();
+			string xmlFileName = appPath + "\\" + name + ".xml";
+			string schFileName = appPath + "\\" + name + ".xsd";
+
+			DataSet dataSet = new DataSet();
+			dataSet.ReadXmlSchema(schFileName);
+			dataSet.ReadXml(xmlFileName);
+			// Each file holds the one table named like the file.
+			dataSet.Tables[name].Rows.Clear();
+			dataSet.AcceptChanges();
+			dataSet.WriteXml(xmlFileName);
 		}
 	}
 }

@@ -17,6 +17,7 @@ namespace CustomersCare
 		private System.Windows.Forms.ToolBar toolBarMain;
 		private System.Windows.Forms.ToolBarButton toolBarButtonSearch;
 		private System.Windows.Forms.MenuItem menuItemNew;
+		private System.Windows.Forms.MenuItem menuItemEmptyDB;
 		private System.Windows.Forms.ImageList imageList1;
 		private System.Windows.Forms.MenuItem menuItemHelp;
 		private System.Windows.Forms.MenuItem menuItemHelpAbout;
@@ -97,6 +98,7 @@ namespace CustomersCare
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(FormMain));
 			this.mainMenu1 = new System.Windows.Forms.MainMenu();
 			this.menuItemNew = new System.Windows.Forms.MenuItem();
+			this.menuItemEmptyDB = new System.Windows.Forms.MenuItem();
 			this.menuItemHelp = new System.Windows.Forms.MenuItem();
 			this.menuItemHelpAbout = new System.Windows.Forms.MenuItem();
 			this.tabControlCustomerInfo = new System.Windows.Forms.TabControl();
@@ -132,6 +134,7 @@ namespace CustomersCare
 			// mainMenu1
 			// 
 			this.mainMenu1.MenuItems.Add(this.menuItemNew);
+			this.mainMenu1.MenuItems.Add(this.menuItemEmptyDB);
 			this.mainMenu1.MenuItems.Add(this.menuItemHelp);
 			// 
 			// menuItemNew
@@ -140,6 +143,11 @@ namespace CustomersCare
 			this.menuItemNew.Text = "New";
 			this.menuItemNew.Click += new System.EventHandler(this.menuItemNew_Click);
 		
+			// 
+			// menuItemEmptyDB
+			// 
+			this.menuItemEmptyDB.Text = "Empty DB";
+			this.menuItemEmptyDB.Click += new System.EventHandler(this.menuItemEmptyDB_Click);
 			// 
 			// menuItemHelp
 			// 
@@ -741,6 +749,11 @@ namespace CustomersCare
 				ans = row["ProductName"].ToString();
 			}
 			return ans;
+		}
+		private void menuItemEmptyDB_Click(object sender, System.EventArgs e)
+		{
+			FormEmptyDB fm = new FormEmptyDB ();
+			fm.ShowDialog();
 		}
 		private void menuItemHelpAbout_Click(object sender, System.EventArgs e)
 		{
