@@ -308,10 +308,10 @@ namespace CustomersCare
 				{
 					//Save data here
 					SaveProductsData();
-					// Cleared so that the Closing handler raised by Close() does not write the
-					// file a second time.
-					this.IsEditted = false;
 				}
+				// Cleared either way, so that the Closing handler raised by Close() neither writes
+				// the file a second time nor saves what the user declined.
+				this.IsEditted = false;
 			}
 			this.DialogResult = DialogResult.Cancel;
 			this.Close();
