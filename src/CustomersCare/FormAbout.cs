@@ -38,7 +38,7 @@ namespace CustomersCare
 			// buttonOK
 			// 
 			this.buttonOK.Location = new System.Drawing.Point(92, 60);
-			this.buttonOK.Size = new System.Drawing.Size(56, 22);
+			this.buttonOK.Size = new System.Drawing.Size(56, 24);
 			this.buttonOK.Text = "OK";
 			this.buttonOK.Click += new System.EventHandler(this.buttonOK_Click);
 			// 
