@@ -100,7 +100,7 @@ namespace CustomersCare.Tests
 						catch (Exception e)
 						{
 							failure = failure ?? e;
-							f.Close();
+							f.DialogResult = DialogResult.Cancel;
 						}
 						return;
 					}
