@@ -487,6 +487,7 @@ namespace CustomersCare
 						listViewOrders.Enabled=true;
 						listViewOrderDetails.Enabled=true;
 					}
+					fm.Dispose();
 				}
 				//edit
 				if (index == 1)
@@ -551,6 +552,7 @@ namespace CustomersCare
 						listViewOrders.Enabled=true;
 						listViewOrderDetails.Enabled=true;
 					}
+					f.Dispose();
 				}
 				//delete
 				if (index == 2)
@@ -608,6 +610,7 @@ namespace CustomersCare
 				{
 					FormProducts fp = new FormProducts ();
 					fp.ShowDialog ();
+					fp.Dispose();
 				}
 
 			}
@@ -705,6 +708,7 @@ namespace CustomersCare
 				//refresh
 				Cursor.Current = Cursors.Default;
 			}
+			fm.Dispose();
 		}
 		/// <summary>
 		/// Sums Qty × Price from columns 1 and 2 of the details list, e.g. 2 × 3.50 + 1 × 4.00 =
@@ -754,11 +758,13 @@ namespace CustomersCare
 		{
 			FormEmptyDB fm = new FormEmptyDB ();
 			fm.ShowDialog();
+			fm.Dispose();
 		}
 		private void menuItemHelpAbout_Click(object sender, System.EventArgs e)
 		{
 			FormAbout fm = new FormAbout ();
 			fm.ShowDialog();
+			fm.Dispose();
 		}
 		/// <summary>
 		/// Replaces the order row with a new one rather than editing it in place. Only OrderID,
@@ -936,6 +942,7 @@ namespace CustomersCare
 				item.ImageIndex = 10;
 				listViewOrders.Items.Add(item);
 			}
+			fmo.Dispose();
 		}
 		private void menuItemCmNewOrder_Click(object sender, System.EventArgs e)
 		{
@@ -988,6 +995,7 @@ namespace CustomersCare
 		{
 			FormOrders fmo = new FormOrders (CustID,Order_ID);
 			fmo.ShowDialog();
+			fmo.Dispose();
 			
 			
 		}

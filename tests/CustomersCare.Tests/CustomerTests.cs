@@ -24,8 +24,10 @@ namespace CustomersCare.Tests
 		public void SearchNeedsANameAndSaysWhenNoneMatches()
 		{
 			bool messageShown = false;
+			Form dialog = null;
 			Dialogs(() => Tool(Main, "toolBarMain", 0), search =>
 			{
+				dialog = search;
 				Assert.False(F<Button>(search, "buttonSearch").Enabled);
 				Text(search, "textBoxCustName", "Zed");
 				Dialogs(() => Press(search, "buttonSearch"), box => { messageShown = true; box.DialogResult = DialogResult.OK; });
@@ -39,6 +41,7 @@ namespace CustomersCare.Tests
 			});
 			Assert.True(messageShown);
 			Assert.Equal("-1", F<Label>(Main, "labelHiddenCustomerID").Text);
+			Assert.True(dialog.IsDisposed);
 		}
 
 		[Fact]
