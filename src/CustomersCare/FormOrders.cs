@@ -632,7 +632,7 @@ namespace CustomersCare
 					// padding. For example, month 3, day 7, minute 5 and 2 items give the year
 					// followed by "3-752".
 					string new_OrdID = string.Format("{0}{1}-{2}{3}{4}" , 
-						d.Year, d.Month, d.Day, d.Minute , order_items );
+						d.Year, d.Month, d.Day, DateTime.Now.Minute , order_items );
 					ms_OrderID = new_OrdID;
 				}
 				WriteOrders( ms_OrderID );
@@ -730,6 +730,7 @@ namespace CustomersCare
 					listViewInOrder.Items[i].Text = GetProductName( prod_id );
 				}
 			}
+			labelTotalPrice.Text = String.Format("{0:#,###.00}", GetTotalPrice());
 		}
 		#endregion
 	}

@@ -87,7 +87,7 @@ namespace CustomersCare.Tests
 		}
 
 		[Fact]
-		public void EditOrderSavesItsItemsAndDates()
+		public void EditOrderShowsItsTotalAndSavesItsItemsAndDates()
 		{
 			ShowOrders("Alice");
 			Pick(Main, "listViewOrders", 0);
@@ -96,6 +96,7 @@ namespace CustomersCare.Tests
 			{
 				ListView items = F<ListView>(orders, "listViewInOrder");
 				Assert.Equal(new[] { "Widget", "Gadget" }, new[] { items.Items[0].Text, items.Items[1].Text });
+				Assert.Equal("11.25", F<Label>(orders, "labelTotalPrice").Text);
 				Assert.Equal(new DateTime(2026, 1, 2), F<DateTimePicker>(orders, "m_OrderDate").Value);
 				F<DateTimePicker>(orders, "m_RequiredDate").Value = new DateTime(2026, 2, 1);
 				Add(orders, 2, 5);
