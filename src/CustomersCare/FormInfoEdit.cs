@@ -67,14 +67,15 @@ namespace CustomersCare
                 // if a new record
 
                 DateTime dt = DateTime.Now;
-                // Builds the ID as year and month, a dash, then day, hour and minute. The parts
-                // are not zero-padded, so the ID length depends on the time.
-                info_ID = string.Format("{0}{1}-{2}{3}{4}",
+                // Builds the ID as year and month, a dash, then day, hour, minute and second. The
+                // parts after the year are zero-padded, so each second gives its own ID.
+                info_ID = string.Format("{0}{1:00}-{2:00}{3:00}{4:00}{5:00}",
                     dt.Year,
                     dt.Month,
                     dt.Day,
                     dt.Hour,
-                    dt.Minute
+                    dt.Minute,
+                    dt.Second
                     );
                 // The hidden label is where buttonOK_Click reads the ID from, so a new ID must be
                 // stored here.

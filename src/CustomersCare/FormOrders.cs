@@ -614,7 +614,7 @@ namespace CustomersCare
 			}
 		}
 		//on closing--save 
-		//--> a) new order - OrderID=Yr#Mnt#D#Min
+		//--> a) new order - OrderID=Yr#Mnt#D#Hr#Min#Sec#Items
 		//--> b) new order details - OrderdID with all products
 		private void FormOrders_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
@@ -627,12 +627,12 @@ namespace CustomersCare
 				{
 					//new order id
 					int order_items = listViewInOrder.Items.Count;
-					DateTime d=m_OrderDate.Value;
-					// The ID is year, month, a dash, then day, minute and item count, with no
-					// padding. For example, month 3, day 7, minute 5 and 2 items give the year
-					// followed by "3-752".
-					string new_OrdID = string.Format("{0}{1}-{2}{3}{4}" , 
-						d.Year, d.Month, d.Day, DateTime.Now.Minute , order_items );
+					DateTime d=DateTime.Now;
+					// The ID is the time the order is made: year, month, a dash, then day, hour,
+					// minute and second, zero-padded, and the item count. For example, March 7 at
+					// 9:05:30 with 2 items gives the year followed by "03-070905302".
+					string new_OrdID = string.Format("{0}{1:00}-{2:00}{3:00}{4:00}{5:00}{6}" , 
+						d.Year, d.Month, d.Day, d.Hour, d.Minute, d.Second , order_items );
 					ms_OrderID = new_OrdID;
 				}
 				WriteOrders( ms_OrderID );

@@ -219,12 +219,13 @@ namespace CustomersCare
 		private void menuItemNew_Click(object sender, System.EventArgs e)
 		{
 			DateTime CurDateTime = DateTime.Now;
-			// Fields are not zero-padded, so the ID length varies. Year and month come before the
-			// dash; day, minute and second come after it, and the hour is not used.
-			string NewPID = string.Format("PD{0}{1}-{2}{3}{4}",
+			// Fields after the year are zero-padded, so each second gives its own ID. Year and
+			// month come before the dash; day, hour, minute and second come after it.
+			string NewPID = string.Format("PD{0}{1:00}-{2:00}{3:00}{4:00}{5:00}",
 				CurDateTime.Year,
 				CurDateTime.Month,
 				CurDateTime.Day,
+				CurDateTime.Hour,
 				CurDateTime.Minute,
 				CurDateTime.Second);
 			

@@ -80,6 +80,15 @@ namespace CustomersCare.Tests
 			Assert.Equal(new object[] { "Carol King", "3 Low Rd", "Ogdenville", "999", "United State", "555-0000", "carol@example.com" },
 				new[] { carol["CustomerName"], carol["Address"], carol["City"], carol["PostalCode"], carol["Country"], carol["Phone"], carol["EMail"] });
 			Assert.NotEqual("-1", carol["CustomerID"]);
+
+			// A second customer made a second later, in the same minute, gets its own ID.
+			System.Threading.Thread.Sleep(1100);
+			Dialogs(() => Menu(Main, "menuItemNew"), edit =>
+			{
+				Text(edit, "textBoxName", "Dan Brown");
+				Press(edit, "buttonOK");
+			});
+			Assert.Single(Table("Customers").Select("CustomerID = '" + carol["CustomerID"] + "'"));
 		}
 
 		[Fact]

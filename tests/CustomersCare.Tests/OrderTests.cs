@@ -63,6 +63,18 @@ namespace CustomersCare.Tests
 			Assert.Equal("0", order["Shipped"]);
 			DataRow[] lines = Table("OrderDetails").Select("OrderID = '" + listed.Text + "'");
 			Assert.Equal(new object[] { "P1", "2", "P3", "3" }, new[] { lines[0]["ProductID"], lines[0]["Quantity"], lines[1]["ProductID"], lines[1]["Quantity"] });
+
+			// Another order of as many items a second later keeps its own ID and lines.
+			System.Threading.Thread.Sleep(1100);
+			Dialogs(() => Tool(Main, "toolBarMain", 4), orders =>
+			{
+				Add(orders, 1, 1);
+				Add(orders, 2, 1);
+				orders.Close();
+			});
+			ListView list = F<ListView>(Main, "listViewOrders");
+			Assert.NotEqual(list.Items[0].Text, list.Items[1].Text);
+			Assert.Equal(6, Table("OrderDetails").Rows.Count);
 		}
 
 		[Fact]
