@@ -67,8 +67,12 @@ namespace CustomersCare
 		{
 			Bitmap bmp = new Bitmap(width, height);
 			Graphics gBmp = Graphics.FromImage(bmp);
-			gBmp.FillRectangle(new SolidBrush(color), 0, 0, bmp.Width, bmp.Height);
-			gBmp.DrawEllipse(new Pen(Color.DarkGray), 3, 3, width - 6, height - 6);
+			SolidBrush brush = new SolidBrush(color);
+			Pen pen = new Pen(Color.DarkGray);
+			gBmp.FillRectangle(brush, 0, 0, bmp.Width, bmp.Height);
+			gBmp.DrawEllipse(pen, 3, 3, width - 6, height - 6);
+			brush.Dispose();
+			pen.Dispose();
 			gBmp.Dispose();
 			return bmp;
 		}
@@ -83,10 +87,13 @@ namespace CustomersCare
 			if(m_bmp == null || m_bmp.Width != Width || m_bmp.Height != Height)
 			{
 				//Create memory bitmap and graphics
+				if(m_bmp != null)
+					m_bmp.Dispose();
 				m_bmp = new Bitmap(Width, Height);
 				Graphics g = Graphics.FromImage(m_bmp);
 
 				Draw(g);
+				g.Dispose();
 			}
 		}
 
@@ -107,7 +114,7 @@ namespace CustomersCare
 			start += eachItemHeight + Const.BufferSpace;
 
 			// Each column must exist in the row; a DBNull value prints as an empty string.
-			DrawItem(g, "Name:", m_row["CustomerName"].ToString(), start, valuePosition);
+			start += DrawItem(g, "Name:", m_row["CustomerName"].ToString(), start, valuePosition);
 			start += eachItemHeight + Const.BufferSpace;
 
 			// A wrapped second address line falls into the blank row that is skipped below.
@@ -117,25 +124,29 @@ namespace CustomersCare
 			//Does not exist in POS
 			start += eachItemHeight + Const.BufferSpace;
 
-			DrawItem(g, "City:", m_row["City"].ToString(), start, valuePosition);
+			start += DrawItem(g, "City:", m_row["City"].ToString(), start, valuePosition);
 			start += eachItemHeight + Const.BufferSpace;
 
-			DrawItem(g, "Zip:", m_row["PostalCode"].ToString(), start, valuePosition);
+			start += DrawItem(g, "Zip:", m_row["PostalCode"].ToString(), start, valuePosition);
 			start += eachItemHeight + Const.BufferSpace;
 
-			DrawItem(g, "Country:", m_row["Country"].ToString(), start, valuePosition);
+			start += DrawItem(g, "Country:", m_row["Country"].ToString(), start, valuePosition);
 			start += eachItemHeight + Const.BufferSpace;
 
-			DrawItem(g, "Phone:", m_row["Phone"].ToString(), start, valuePosition);
+			start += DrawItem(g, "Phone:", m_row["Phone"].ToString(), start, valuePosition);
 			start += eachItemHeight + Const.BufferSpace;
 
-			DrawItem(g, "E-mail:", m_row["EMail"].ToString(), start, valuePosition);
+			start += DrawItem(g, "E-mail:", m_row["EMail"].ToString(), start, valuePosition);
 			start += eachItemHeight + Const.BufferSpace;
 
 			g.DrawLine(m_penLine, 0, start, Width, start);
 		}
 		
-		private void DrawItem(Graphics g, string label, string val, int y, int valuePos)
+		/// <summary>
+		/// Returns the height of a second line drawn for a value over 25 characters, 0 otherwise,
+		/// so the caller can move the next item below it.
+		/// </summary>
+		private int DrawItem(Graphics g, string label, string val, int y, int valuePos)
 		{
 			//Item line separator
 			g.DrawLine(m_penLine, 0, y, Width, y);
@@ -161,10 +172,12 @@ namespace CustomersCare
 					part = part.Substring(0, 20) + "...";
 				}
 				g.DrawString(part, m_font, m_brush, valuePos, y);
+				return size.Height + Const.BufferSpace;
 			}
 			else
 			{
 				g.DrawString(val, m_font, m_brush, valuePos, y);
+				return 0;
 			}
 		}
 	}

@@ -1,4 +1,7 @@
+using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -58,6 +61,15 @@ namespace CustomersCare.Tests
 			});
 			Assert.Equal("C2", F<Label>(Main, "labelHiddenCustomerID").Text);
 			Assert.Empty(F<ListView>(Main, "listViewOrders").Items);
+
+			// Bob's city takes two lines, so the Zip row starts as far below the City row as the
+			// City row does below the Address row, which holds a blank second line.
+			ConflictControl info = (ConflictControl)F<TabPage>(Main, "tabPageInfo").Controls[0];
+			info.DrawToBitmap(new Bitmap(info.Width, info.Height), info.ClientRectangle);
+			Bitmap drawn = F<Bitmap>(info, "m_bmp");
+			List<int> lines = Enumerable.Range(0, drawn.Height)
+				.Where(y => Enumerable.Range(0, drawn.Width).All(x => drawn.GetPixel(x, y).ToArgb() == Color.DarkGray.ToArgb())).ToList();
+			Assert.Equal(lines[2] - lines[1], lines[3] - lines[2]);
 		}
 
 		[Fact]
