@@ -426,8 +426,7 @@ namespace CustomersCare
             this.comboBoxCountry.Items.Add("Croatia");
             this.comboBoxCountry.Items.Add("Cuba");
             this.comboBoxCountry.Items.Add("Cyprus");
-            this.comboBoxCountry.Items.Add("Czech");
-            this.comboBoxCountry.Items.Add("Republic");
+            this.comboBoxCountry.Items.Add("Czech Republic");
             this.comboBoxCountry.Items.Add("Denmark");
             this.comboBoxCountry.Items.Add("Djibouti");
             this.comboBoxCountry.Items.Add("Ecuador");
@@ -528,7 +527,8 @@ namespace CustomersCare
             this.comboBoxCountry.Items.Add("Swaziland");
             this.comboBoxCountry.Items.Add("Sweden");
             this.comboBoxCountry.Items.Add("Switzerland");
-            this.comboBoxCountry.Items.Add("Syria,Taiwan");
+            this.comboBoxCountry.Items.Add("Syria");
+            this.comboBoxCountry.Items.Add("Taiwan");
             this.comboBoxCountry.Items.Add("Tanzania");
             this.comboBoxCountry.Items.Add("Thailand");
             this.comboBoxCountry.Items.Add("Togo");
@@ -584,12 +584,13 @@ namespace CustomersCare
 
         private void inputPanel1_EnabledChanged(object sender, EventArgs e)
         {
-            // When the keyboard closes, the scroll bar is hidden and the panel is put back at the
-            // top, so no fields stay shifted out of view.
+            // When the keyboard closes, the scroll bar is hidden and set back to 0 and the panel is
+            // put back at the top, so no fields stay shifted out of view.
             if (this.inputPanel1.Enabled == false)
             {
                 this.VisibleRect = this.inputPanel1.VisibleDesktop;
                 this.vScrollBar1.Visible = false;
+                this.vScrollBar1.Value = 0;
                 this.panel1.Top = 0;
             }
             else

@@ -894,9 +894,9 @@ namespace CustomersCare
 						listViewOrderDetails.Items[k].Text = GetProductName(pid);
 						
 					}
-					//Total Price
-					labelTotalPrice.Text = String.Format("{0:#,###.00}",GetTotalPrice());
 				}
+				//Total Price
+				labelTotalPrice.Text = String.Format("{0:#,###.00}",GetTotalPrice());
 			}			
 		}
 
