@@ -190,7 +190,7 @@ namespace CustomersCare
         /// </summary>
         private void FormCustomerSearch_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-			this.SearchCustomerID = this.labelHiddenCustomerID.Text.ToString();
+			this.SearchCustomerID = this.labelHiddenCustomerID.Text;
 		}
 
 		private void buttonOK_Click(object sender, System.EventArgs e)
@@ -260,7 +260,7 @@ namespace CustomersCare
 		{
             Cursor.Current = Cursors.WaitCursor;
 
-            string custName = this.textBoxCustName.Text.ToString();
+            string custName = this.textBoxCustName.Text;
             // Only trailing spaces are removed; leading spaces stay part of the search text.
             custName = custName.TrimEnd(); // trim any end space
 

@@ -494,7 +494,7 @@ namespace CustomersCare
 				{
 					// When no customer is loaded this is "-1", which FormInfoEdit receives
 					// unchanged.
-					String customerID = labelHiddenCustomerID.Text.ToString();
+					String customerID = labelHiddenCustomerID.Text;
 					FormInfoEdit f = new FormInfoEdit (customerID);
 					if ( f.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 					{
@@ -559,7 +559,7 @@ namespace CustomersCare
 				{
 					if (	MessageBox.Show ( "Do you want to delete this customer ?","Confirm",MessageBoxButtons.YesNo,MessageBoxIcon.Question,MessageBoxDefaultButton.Button1)==DialogResult.Yes)
 					{
-						String customerID = labelHiddenCustomerID.Text.ToString();
+						String customerID = labelHiddenCustomerID.Text;
 						//delete the customer
 						Cursor.Current = Cursors.WaitCursor;
 						//1. delete the customer
@@ -596,7 +596,7 @@ namespace CustomersCare
 				//orders
 				if ( index == 4 )
 				{
-					String custID = labelHiddenCustomerID.Text.ToString();
+					String custID = labelHiddenCustomerID.Text;
 					if ( custID.CompareTo("-1") != 0)
 					{
 						//new order
@@ -724,8 +724,8 @@ namespace CustomersCare
 			{
 				for (int i=0;i<listViewOrderDetails.Items.Count;i++)
 				{
-					qty = double.Parse(listViewOrderDetails.Items[i].SubItems[1].Text.ToString());
-					price = double.Parse(listViewOrderDetails.Items[i].SubItems[2].Text.ToString());
+					qty = double.Parse(listViewOrderDetails.Items[i].SubItems[1].Text);
+					price = double.Parse(listViewOrderDetails.Items[i].SubItems[2].Text);
 					ans+=qty*price;
 				}
 			}
@@ -946,7 +946,7 @@ namespace CustomersCare
 		}
 		private void menuItemCmNewOrder_Click(object sender, System.EventArgs e)
 		{
-			String customerID = labelHiddenCustomerID.Text.ToString();
+			String customerID = labelHiddenCustomerID.Text;
 			NewOrder(customerID);
 		}
 

@@ -495,9 +495,9 @@ namespace CustomersCare
 				for (int i=0 ; i<listViewInOrder.Items.Count ; i++)
 				{
 					//Get Qty
-					qty = double.Parse(listViewInOrder.Items[i].SubItems[1].Text.ToString());
+					qty = double.Parse(listViewInOrder.Items[i].SubItems[1].Text);
 					//get Price
-					price = double.Parse(listViewInOrder.Items[i].SubItems[2].Text.ToString());
+					price = double.Parse(listViewInOrder.Items[i].SubItems[2].Text);
 					//calculate
 					tot_price = tot_price + (qty * price);
 				}

@@ -265,11 +265,11 @@ namespace CustomersCare
 			{
 				if(IsNewProduct)
 				{
-					string NewPID = this.labelHiddenProductID.Text.ToString();
+					string NewPID = this.labelHiddenProductID.Text;
 					if(NewPID.CompareTo("-1") != 0)
 					{
-						string NewProduct = this.textBoxName.Text.ToString();
-						string NewPrice = this.textBoxUnitPrice.Text.ToString();
+						string NewProduct = this.textBoxName.Text;
+						string NewPrice = this.textBoxUnitPrice.Text;
 						ListViewItem NewItem = new ListViewItem(NewProduct);
 						NewItem.SubItems.Add(NewPrice);
 						NewItem.ImageIndex = 0;
@@ -322,7 +322,7 @@ namespace CustomersCare
 		{
 			try
 			{
-				string CurrentPID = this.labelHiddenProductID.Text.ToString();
+				string CurrentPID = this.labelHiddenProductID.Text;
 				// This also runs when a selection fills the name box, which is how OK becomes
 				// enabled for edits.
 				if(textBoxName.TextLength > 0 && CurrentPID.CompareTo("-1") != 0)
