@@ -631,9 +631,8 @@ namespace CustomersCare
 					// The ID is the time the order is made: year, month, a dash, then day, hour,
 					// minute and second, zero-padded, and the item count. For example, March 7 at
 					// 9:05:30 with 2 items gives the year followed by "03-070905302".
-					string new_OrdID = string.Format("{0}{1:00}-{2:00}{3:00}{4:00}{5:00}{6}" , 
+					ms_OrderID = string.Format("{0}{1:00}-{2:00}{3:00}{4:00}{5:00}{6}" , 
 						d.Year, d.Month, d.Day, d.Hour, d.Minute, d.Second , order_items );
-					ms_OrderID = new_OrdID;
 				}
 				WriteOrders( ms_OrderID );
 				WriteOrderDetails( ms_OrderID );

@@ -10,10 +10,8 @@ namespace DataBaseUtils
 		}
 		public static string GetAppPath()
 		{
-			string AppPath;
 			// Folder of the executing assembly; CodeBase is a file: URI, so its local path is taken.
-			AppPath = System.IO.Path.GetDirectoryName(new System.Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
-			return AppPath;
+			return System.IO.Path.GetDirectoryName(new System.Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
 		}
 	}
 }
