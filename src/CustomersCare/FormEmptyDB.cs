@@ -94,15 +94,15 @@ namespace CustomersCare
 		/// </summary>
 		private bool IsSelectedOne()
 	    {
-		    bool allChecked = false;
+		    bool anyChecked = false;
             if (checkBoxCustomers.Checked == true)
-	 	        allChecked = true;
+	 	        anyChecked = true;
             if (checkBoxOrders.Checked == true)
-	 	        allChecked = true;
+	 	        anyChecked = true;
 			if (checkBoxProducts.Checked == true)
-		 	    allChecked = true;
+		 	    anyChecked = true;
 		
-            return allChecked;
+            return anyChecked;
         }
 
 		private void checkBoxOrders_CheckStateChanged(object sender, System.EventArgs e)
