@@ -441,11 +441,11 @@ namespace CustomersCare
 				// The list view row and the hidden ProductID list are always added together, so
 				// index i in one matches index i in the other. CheckOrderExistPID,
 				// WriteOrderDetails and LoadOrderDetails all rely on this.
-				ListViewItem i = new ListViewItem(ProductName);
-				i.SubItems.Add(qty);
-				i.SubItems.Add(UnitPrice);
-				i.ImageIndex = 0;
-				listViewInOrder.Items.Add( i ); 
+				ListViewItem item = new ListViewItem(ProductName);
+				item.SubItems.Add(qty);
+				item.SubItems.Add(UnitPrice);
+				item.ImageIndex = 0;
+				listViewInOrder.Items.Add( item ); 
 				listBoxHiddenOrderPID.Items.Add(ProductID);
 				// For example, 1234.5 shows as "1,234.50". Because the leading digits are
 				// optional, 0.5 shows as ".50".
