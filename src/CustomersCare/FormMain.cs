@@ -26,7 +26,7 @@ namespace CustomersCare
 		private System.Windows.Forms.TabPage tabPageOrders;
 		private System.Windows.Forms.ListView listViewOrderDetails;
 
-		private ConflictControl m_local;
+		private ConflictControl m_customerInfo;
 
 		private System.Windows.Forms.ColumnHeader columnHeaderName;
 		private System.Windows.Forms.ColumnHeader columnHeaderQty;
@@ -464,12 +464,12 @@ namespace CustomersCare
 						Cursor.Current = Cursors.Default;
 
 						tabPageInfo.Controls.Clear();
-						m_local = new ConflictControl ( svCustomerDataRow );
-						m_local.Left = DataBaseUtils.Const.BufferSpace;
-						m_local.Top = DataBaseUtils.Const.BufferSpace;
-						m_local.Width = Width - DataBaseUtils.Const.BufferSpace*2;
-						m_local.Height = this.Height - 24 - DataBaseUtils.Const.BufferSpace*2;
-						tabPageInfo.Controls.Add( m_local );
+						m_customerInfo = new ConflictControl ( svCustomerDataRow );
+						m_customerInfo.Left = DataBaseUtils.Const.BufferSpace;
+						m_customerInfo.Top = DataBaseUtils.Const.BufferSpace;
+						m_customerInfo.Width = Width - DataBaseUtils.Const.BufferSpace*2;
+						m_customerInfo.Height = this.Height - 24 - DataBaseUtils.Const.BufferSpace*2;
+						tabPageInfo.Controls.Add( m_customerInfo );
 						labelHiddenCustomerID.Text = fm.SearchCustomerID;
 
 					
@@ -537,13 +537,13 @@ namespace CustomersCare
 						ds.WriteXml(sfXml);
 						tabPageInfo.Controls.Clear();
 						
-						m_local = new ConflictControl ( row );
+						m_customerInfo = new ConflictControl ( row );
 						//working area
-						m_local.Left = DataBaseUtils.Const.BufferSpace;
-						m_local.Top = 10+DataBaseUtils.Const.BufferSpace;
-						m_local.Width = Width - DataBaseUtils.Const.BufferSpace*2;
-						m_local.Height = this.Height - 24 - DataBaseUtils.Const.BufferSpace*2;
-						tabPageInfo.Controls.Add( m_local );
+						m_customerInfo.Left = DataBaseUtils.Const.BufferSpace;
+						m_customerInfo.Top = 10+DataBaseUtils.Const.BufferSpace;
+						m_customerInfo.Width = Width - DataBaseUtils.Const.BufferSpace*2;
+						m_customerInfo.Height = this.Height - 24 - DataBaseUtils.Const.BufferSpace*2;
+						tabPageInfo.Controls.Add( m_customerInfo );
 						//refresh
 						Cursor.Current = Cursors.Default;
 						toolBarButtonDelete.Enabled=true;
@@ -790,13 +790,13 @@ namespace CustomersCare
 				//update	
 				//search the row according to Expession
 				String Expr = String.Format("OrderID = '{0}'",EscapeFilterValue(Order_ID));
-				DataRow rows = ds.Tables["Orders"].Select(Expr)[0];
+				DataRow foundRow = ds.Tables["Orders"].Select(Expr)[0];
 				//save other information for this order
-				String CustID = rows["CustomerID"].ToString();
-				String OrderDate = rows["OrderDate"].ToString();
-				String RequireDate = rows["RequiredDate"].ToString();
+				String CustID = foundRow["CustomerID"].ToString();
+				String OrderDate = foundRow["OrderDate"].ToString();
+				String RequireDate = foundRow["RequiredDate"].ToString();
 				//delete the row
-				ds.Tables["Orders"].Rows.Remove(rows);
+				ds.Tables["Orders"].Rows.Remove(foundRow);
 				ds.AcceptChanges();
 				//2. Add new modified row
 				DataRow row;
