@@ -11,16 +11,16 @@ namespace CustomersCare
 	/// </summary>
 	public class FormProducts : System.Windows.Forms.Form
 	{
-		/// <summary>
-		/// Product names and prices shown to the user; row i here matches row i of
-		/// listBoxHiddenPID.
-		/// </summary>
 		private System.Windows.Forms.Label label1;
 		private System.Windows.Forms.Label label2;
 		private System.Windows.Forms.Button buttonCancel;
 		private System.Windows.Forms.Button buttonOK;
 		private System.Windows.Forms.Label labelHiddenProductID;
 		private System.Windows.Forms.MenuItem menuItemNew;
+		/// <summary>
+		/// Product names and prices shown to the user; row i here matches row i of
+		/// listBoxHiddenPID.
+		/// </summary>
 		private System.Windows.Forms.ListView listViewProducts;
 		private System.Windows.Forms.ColumnHeader columnHeaderPdName;
 		private System.Windows.Forms.ColumnHeader columnHeaderPdPrice;
